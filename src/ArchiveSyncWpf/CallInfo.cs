@@ -66,12 +66,12 @@ namespace call_record {
                     return false;
                 if (!split[2].Equals("SALA"))
                     return false;
-                string wn = split[3];
-                if( wn[0] == '<') {
-                    closingBracketPosition = wn.IndexOf('>');
+                string address = split[3];
+                if( address[0] == '<') {
+                    closingBracketPosition = address.IndexOf('>');
                     if (closingBracketPosition > 0) {
-                        result.wardNr = wn.Substring(1, closingBracketPosition - 1);
-                        wn = wn.Remove(0, closingBracketPosition + 1);
+                        result.wardNr = address.Substring(1, closingBracketPosition - 1);
+                        address = address.Remove(0, closingBracketPosition + 1);
 
                     }
                     else
@@ -80,13 +80,13 @@ namespace call_record {
                 else {
                     result.wardNr = "";
                 }
-                colonPosition = wn.IndexOf(':');
+                colonPosition = address.IndexOf(':');
                 if (colonPosition < 1)
                     return false;
-                result.roomNr = wn.Remove(colonPosition);
+                result.roomNr = address.Remove(colonPosition);
                 // remove room nr
-                wn = wn.Remove(0, colonPosition + 1);
-                if (!int.TryParse(wn, out result.subaddress))
+                address = address.Remove(0, colonPosition + 1);
+                if (!int.TryParse(address, out result.subaddress))
                     return false;
                 result.callType = split[4];
                 return true;
